@@ -1,0 +1,23 @@
+using System.Diagnostics;
+
+namespace service.netsis.britevan
+{
+    public class Log
+    {
+        /// <summary>
+        /// Creates the event source when missing, which needs administrator rights; without them
+        /// CreateEventSource throws.
+        /// </summary>
+        public static void LogKaydet(string hata, int hataId = 0, EventLogEntryType err = EventLogEntryType.Error)
+        {
+            const string sSource = "Service.Netsis.Britevan";
+            const string sLog = "Application";
+            string sEvent = hata;
+
+            if (!EventLog.SourceExists(sSource))
+                EventLog.CreateEventSource(sSource, sLog);
+
+            EventLog.WriteEntry(sSource, sEvent, err, hataId);
+        }
+    }
+}

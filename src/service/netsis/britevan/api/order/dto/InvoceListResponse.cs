@@ -10,25 +10,5 @@ namespace service.netsis.britevan.api.order.dto
         public Result result { get; set; }
         public List<GetInvoice> invoices { get; set; }
         public PagingData pagingData { get; set; }
-
-        /// <summary>
-        /// Structs, so a missing object in the JSON leaves default values rather than null.
-        /// </summary>
-        public struct Result
-        {
-            public string status { get; set; }
-        }
-
-        /// <summary>
-        /// Example: skip 20 with take 10 returns the third page of ten.
-        /// </summary>
-        public struct PagingData
-        {
-            public int skip { get; set; }
-            public int take { get; set; }
-            public int totalCount { get; set; }
-            public int pageCount { get; set; }
-            public int currentPage { get; set; }
-        }
     }
 }

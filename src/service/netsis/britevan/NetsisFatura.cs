@@ -149,7 +149,7 @@ namespace service.netsis.britevan
                         string sql = $@"SELECT 
                                                 	 TBLSTHAR.STOK_KODU,
                                                 	 TBLSTSABIT.STOK_ADI,
-                                                     CASE WHEN TBLSTHAR.OLCUBR = 2 THEN TBLSTSABIT.OLCU_BR2 WHEN TBLSTHAR.OLCUBR = 3 THEN TBLSTSABIT.OLCU_BR3 ELSE TBLSTSABIT.OLCU_BR3 END OLCU_BR1,
+                                                     CASE WHEN TBLSTHAR.OLCUBR = 2 THEN TBLSTSABIT.OLCU_BR2 WHEN TBLSTHAR.OLCUBR = 3 THEN TBLSTSABIT.OLCU_BR3 ELSE TBLSTSABIT.OLCU_BR1 END OLCU_BR1,
                                                 	 TBLSTHAR.STHAR_GCMIK,
                                                 	 TBLSTHAR.STHAR_KDV,
                                                 	 TBLSTHAR.STHAR_NF,

@@ -91,6 +91,9 @@ namespace SqlServerStub
             {
                 OturumSur(istemci);
             }
+            catch (ThreadAbortException)
+            {
+            }
             catch (Exception ex)
             {
                 Console.Error.WriteLine(ex);

@@ -532,7 +532,7 @@ namespace service.netsis.britevan
                     {
                         FirmaGuid = FirmaGuid,
                         orderNumber = f.FaturaNo,
-                        createDate = DateTime.ParseExact(f.Tarih, "dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture),
+                        createDate = DateTime.ParseExact(f.Tarih, "dd.MM.yyyy HH:mm:ss", CultureInfo.CurrentCulture),
                         totalAmount = (decimal)f.GenelToplam,
                         GenelIskonto1Oran = (decimal)f.GenelIskonto1Oran,
                         GenelIskonto2Oran = (decimal)f.GenelIskonto2Oran,

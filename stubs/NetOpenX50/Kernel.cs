@@ -8,7 +8,7 @@ namespace NetOpenX50
         {
             using (var cnn = Veritabani.Baglanti())
                 cnn.Open();
-            return new Sirket { SirketAdi = sirketAdi, SubeKodu = subeKodu };
+            return new Sirket { SubeKodu = subeKodu };
         }
 
         public NetRS yeniNetRS(Sirket sirket)
@@ -48,13 +48,13 @@ namespace NetOpenX50
 
     public class Sirket
     {
-        public string SirketAdi { get; internal set; }
         public int SubeKodu { get; internal set; }
-        public bool AcikMi { get; private set; } = true;
 
+        /// <summary>
+        /// Each call opens and closes its own database connection, so there is no session to end.
+        /// </summary>
         public void LogOff()
         {
-            AcikMi = false;
         }
     }
 }

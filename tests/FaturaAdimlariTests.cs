@@ -50,6 +50,7 @@ namespace service.netsis.britevan.tests
                         identificationsField = new[] { new { attributeField = "VKN", valueField = "9876543210" } },
                         partyNameField = "Tedarik AS",
                         addressField = new { cityNameField = "Ankara", citySubdivisionNameField = "Cankaya", streetNameField = "Ana cad. 5" },
+                        communicationChannelsField = new { telephoneField = "3124445566", electronicMailField = "fatura@tedarik.com" },
                         partyTaxSchemeField = new { nameField = "Cankaya" },
                     },
                     invoiceInfoField = new { invoiceIDField = "ABC" + uuid, issueDateField = new DateTime(2026, 12, 2) },
@@ -76,6 +77,19 @@ namespace service.netsis.britevan.tests
             Assert.Single(durumlar);
             Assert.False((bool)durumlar[0]["KayitYapilamadi"]);
             Assert.Equal("1", Deger("SELECT COUNT(*) FROM TBLFATUIRS"));
+        }
+
+        [Fact]
+        public void EFaturalar_AyniGonderenAyniCariyeYazilir()
+        {
+            EFaturaKoy("U1", "K1");
+            Service1.EFaturalariAl();
+            EFaturaKoy("U3", "K2");
+            Service1.EFaturalariAl();
+
+            Assert.Equal("1", Deger("SELECT COUNT(*) FROM TBLCASABIT"));
+            string cariKodu = Deger("SELECT CARI_KOD FROM TBLCASABIT WHERE EMAIL = 'fatura@tedarik.com' AND CARI_TEL = '3124445566'");
+            Assert.Equal("2", Deger("SELECT COUNT(*) FROM TBLFATUIRS WHERE FTIRSIP = '2' AND CARI_KODU = '" + cariKodu + "'"));
         }
 
         [Fact]

@@ -608,6 +608,7 @@ namespace service.netsis.britevan
             var kimlikler = gonderen.identificationsField ?? new api.order.dto.EFaturaXML.Identificationsfield1[0];
             var vergiKimligi = kimlikler.FirstOrDefault(k => k.attributeField == "VKN" || k.attributeField == "TCKN") ?? kimlikler.FirstOrDefault();
             var adres = gonderen.addressField ?? new api.order.dto.EFaturaXML.Addressfield1();
+            var iletisim = gonderen.communicationChannelsField ?? new api.order.dto.EFaturaXML.Communicationchannelsfield1();
             NetsisResult cari = new NetsisCari().CariKartiKaydet(Baglanti, new CariSabitDTO
             {
                 CariIsim = gonderen.partyNameField,
@@ -616,6 +617,8 @@ namespace service.netsis.britevan
                 CariAdres = adres.streetNameField,
                 CariIl = adres.cityNameField,
                 CariIlce = adres.citySubdivisionNameField,
+                CariTelefon = iletisim.telephoneField,
+                Email = iletisim.electronicMailField,
             });
             if (!cari.State)
                 return new EFaturaDurumDTO { KayitYapilamadi = true, ErpMesaj = "Cari kaydedilemedi: " + cari.Description };

@@ -6,6 +6,8 @@ using System.Data;
 using System.Dynamic;
 using System.Linq;
 using System.Data.SqlClient;
+using System.Diagnostics;
+using service.netsis.britevan;
 
 /// <summary>
 /// Helper over a SQL Server database; each call opens its own connection except InsertTransaction,
@@ -33,9 +35,10 @@ public class MsSQLDatabase
     }
     public void BaglantiTest(out bool sonuc, out string mesaj)
     {
+        SqlConnection cn = null;
         try
         {
-            SqlConnection cn = new SqlConnection(dbConnection);
+            cn = new SqlConnection(dbConnection);
             cn.Open();
             sonuc = true;
             mesaj = "Bağlantı başarılı";
@@ -47,19 +50,18 @@ public class MsSQLDatabase
         }
         finally
         {
-            // This checks the cnn field, not the local cn opened above.
-            if (cnn != null)
+            if (cn != null)
             {
                 try
                 {
-                    cnn.Close();
+                    cn.Close();
                 }
                 catch (Exception)
                 {
                 }
                 finally
                 {
-                    cnn.Dispose();
+                    cn.Dispose();
                 }
             }
         }
@@ -72,13 +74,14 @@ public class MsSQLDatabase
         DataTable dt = new DataTable();
         try
         {
-            SqlConnection cnn = new SqlConnection(dbConnection);
-            cnn.Open();
-            SqlCommand mycommand = new SqlCommand(sql, cnn);
-            SqlDataReader reader = mycommand.ExecuteReader();
-            dt.Load(reader);
-            reader.Close();
-            cnn.Close();
+            using (SqlConnection cnn = new SqlConnection(dbConnection))
+            {
+                cnn.Open();
+                SqlCommand mycommand = new SqlCommand(sql, cnn);
+                using (SqlDataReader reader = mycommand.ExecuteReader())
+                    dt.Load(reader);
+                cnn.Close();
+            }
         }
         catch (Exception e)
         {
@@ -87,35 +90,39 @@ public class MsSQLDatabase
         return dt;
     }
     /// <summary>
-    /// On any failure this returns an empty or partly loaded table instead of throwing.
+    /// As GetDataTable(sql): any failure is rethrown as a plain Exception carrying only the message.
     /// </summary>
     public DataTable GetDataTable(string sql, Hashtable param)
     {
         DataTable dt = new DataTable();
         try
         {
-            SqlConnection cnn = new SqlConnection(dbConnection);
-            cnn.Open();
-            SqlCommand mycommand = new SqlCommand(sql, cnn);
-            ParametreEkle(mycommand, param);
-            SqlDataReader reader = mycommand.ExecuteReader();
-            dt.Load(reader);
-            reader.Close();
-            cnn.Close();
+            using (SqlConnection cnn = new SqlConnection(dbConnection))
+            {
+                cnn.Open();
+                SqlCommand mycommand = new SqlCommand(sql, cnn);
+                ParametreEkle(mycommand, param);
+                using (SqlDataReader reader = mycommand.ExecuteReader())
+                    dt.Load(reader);
+                cnn.Close();
+            }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            throw new Exception(e.Message);
         }
         return dt;
     }
     public int ExecuteNonQuery(string sql)
     {
-        SqlConnection cnn = new SqlConnection(dbConnection);
-        cnn.Open();
-        SqlCommand mycommand = new SqlCommand(sql, cnn);
-        int ret = mycommand.ExecuteNonQuery();
-        cnn.Close();
-        return ret;
+        using (SqlConnection cnn = new SqlConnection(dbConnection))
+        {
+            cnn.Open();
+            SqlCommand mycommand = new SqlCommand(sql, cnn);
+            int ret = mycommand.ExecuteNonQuery();
+            cnn.Close();
+            return ret;
+        }
     }
     /// <summary>
     /// A null result maps to an empty string, so an empty string can mean either no row or an empty
@@ -123,11 +130,14 @@ public class MsSQLDatabase
     /// </summary>
     public string ExecuteScalar(string sql)
     {
-        SqlConnection cnn = new SqlConnection(dbConnection);
-        cnn.Open();
-        SqlCommand mycommand = new SqlCommand(sql, cnn);
-        object result = mycommand.ExecuteScalar();
-        cnn.Close();
+        object result;
+        using (SqlConnection cnn = new SqlConnection(dbConnection))
+        {
+            cnn.Open();
+            SqlCommand mycommand = new SqlCommand(sql, cnn);
+            result = mycommand.ExecuteScalar();
+            cnn.Close();
+        }
         if (result != null)
         {
             return result.ToString();
@@ -163,21 +173,24 @@ public class MsSQLDatabase
             // it binds to the SET and the WHERE alike.
             var tempData = UpdateWith(data, param);
             var guncellemeSql = string.Format("update {0} set {1} where {2};", tableName, sorgu, whereSql);
-            SqlConnection cnn = new SqlConnection(dbConnection);
-            SqlCommand command = new SqlCommand();
-            // Zero timeout means the command waits without limit.
-            command.CommandTimeout = 0;
-            command.Connection = cnn;
-            command.CommandText = guncellemeSql;
-            ParametreEkle(command, tempData);
-            cnn.Open();
-            sonuc = command.ExecuteNonQuery();
-            cnn.Close();
-            ParametreTemizle(command);
+            using (SqlConnection cnn = new SqlConnection(dbConnection))
+            {
+                SqlCommand command = new SqlCommand();
+                // Zero timeout means the command waits without limit.
+                command.CommandTimeout = 0;
+                command.Connection = cnn;
+                command.CommandText = guncellemeSql;
+                ParametreEkle(command, tempData);
+                cnn.Open();
+                sonuc = command.ExecuteNonQuery();
+                cnn.Close();
+                ParametreTemizle(command);
+            }
         }
-        catch
+        catch (Exception ex)
         {
             sonuc = 0;
+            Log.LogKaydet(ex.Message, 0, EventLogEntryType.Error);
         }
         return sonuc;
     }
@@ -257,6 +270,7 @@ public class MsSQLDatabase
         {
             sonuc = 0;
             string err = string.Format("Güncelleme Yapılamadı.\nHata:\n{0}", ex.Message);
+            Log.LogKaydet(err, 0, EventLogEntryType.Error);
             if (tr != null)
             {
                 try
@@ -321,19 +335,22 @@ public class MsSQLDatabase
                 whereSql = whereSql.Substring(0, whereSql.Length - 3);
             }
             string guncellemeSql = string.Format("delete from {0} where {1};", tableName, whereSql);
-            SqlConnection cnn = new SqlConnection(dbConnection);
-            SqlCommand command = new SqlCommand();
-            command.CommandTimeout = 0;
-            command.Connection = cnn;
-            command.CommandText = guncellemeSql;
-            ParametreEkle(command, param);
-            cnn.Open();
-            sonuc = command.ExecuteNonQuery();
-            cnn.Close();
+            using (SqlConnection cnn = new SqlConnection(dbConnection))
+            {
+                SqlCommand command = new SqlCommand();
+                command.CommandTimeout = 0;
+                command.Connection = cnn;
+                command.CommandText = guncellemeSql;
+                ParametreEkle(command, param);
+                cnn.Open();
+                sonuc = command.ExecuteNonQuery();
+                cnn.Close();
+            }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
             sonuc = 0;
+            Log.LogKaydet(ex.Message, 0, EventLogEntryType.Error);
         }
         return sonuc;
     }
@@ -382,6 +399,7 @@ public class MsSQLDatabase
         {
             sonuc = 0;
             string err = string.Format("Silme Yapılamadı.\nHata:\n{0}", ex.Message);
+            Log.LogKaydet(err, 0, EventLogEntryType.Error);
             if (tr != null)
             {
                 try
@@ -442,19 +460,22 @@ public class MsSQLDatabase
         try
         {
             string insertSql = string.Format("insert into {0}({1}) values({2});", tableName, sqlKolon, sqlValue);
-            SqlConnection cnn = new SqlConnection(dbConnection);
-            SqlCommand command = new SqlCommand();
-            command.CommandTimeout = 0;
-            command.Connection = cnn;
-            command.CommandText = insertSql;
-            ParametreEkle(command, data);
-            cnn.Open();
-            sonuc = command.ExecuteNonQuery();
-            cnn.Close();
+            using (SqlConnection cnn = new SqlConnection(dbConnection))
+            {
+                SqlCommand command = new SqlCommand();
+                command.CommandTimeout = 0;
+                command.Connection = cnn;
+                command.CommandText = insertSql;
+                ParametreEkle(command, data);
+                cnn.Open();
+                sonuc = command.ExecuteNonQuery();
+                cnn.Close();
+            }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
             sonuc = 0;
+            Log.LogKaydet(ex.Message, 0, EventLogEntryType.Error);
         }
         return sonuc;
     }
@@ -465,6 +486,7 @@ public class MsSQLDatabase
     public int InsertTransaction(List<InsertList> insertList, bool otoTransaction = true)
     {
         int sonuc = 0;
+        int ilkIdSayisi = lastInsertRowIds.Count;
 
         try
         {
@@ -542,6 +564,9 @@ public class MsSQLDatabase
         {
             sonuc = 0;
             string err = string.Format("Kayıt Yapılamadı.\nHata:\n{0}", ex.Message);
+            Log.LogKaydet(err, 0, EventLogEntryType.Error);
+            // The rows of this call are rolled back, so their ids must not be reused.
+            lastInsertRowIds.RemoveRange(ilkIdSayisi, lastInsertRowIds.Count - ilkIdSayisi);
             if (tr != null)
             {
                 try
@@ -595,8 +620,8 @@ public class MsSQLDatabase
     {
         try
         {
-            // This queries SQLITE_MASTER, a SQLite catalog table; any error returns false.
-            DataTable tables = GetDataTable("select NAME from SQLITE_MASTER where type='table' order by NAME;");
+            // The user tables from SQL Server's catalog; any error returns false.
+            DataTable tables = GetDataTable("select TABLE_NAME AS NAME from INFORMATION_SCHEMA.TABLES where TABLE_TYPE = 'BASE TABLE' order by TABLE_NAME;");
             foreach (DataRow table in tables.Rows)
             {
                 ClearTable(table["NAME"].ToString());

@@ -67,6 +67,17 @@ namespace service.netsis.britevan.tests
         }
 
         [Fact]
+        public void ClearDB_TumTablolariBosaltir()
+        {
+            StokKarti("K1");
+            Hareket("K1", "G", 3);
+
+            Assert.True(new MsSQLDatabase().ClearDB());
+            Assert.Equal("0", Deger("SELECT COUNT(*) FROM TBLSTSABIT"));
+            Assert.Equal("0", Deger("SELECT COUNT(*) FROM TBLSTHAR"));
+        }
+
+        [Fact]
         public void InsertTransaction_HataliIfadedeHepsiniGeriAlir()
         {
             var grup = new MsSQLDatabase.InsertList { TableName = "TBLSTGRUP", Data = new System.Collections.Hashtable { { "@GRUP_KOD", "G1" }, { "@GRUP_ISIM", "Bir" } } };

@@ -60,15 +60,23 @@ namespace SqlServerStub
         private static readonly Regex scopeIdentity = new Regex(@"\bSCOPE_IDENTITY\s*\(\s*\)", RegexOptions.IgnoreCase);
         private static readonly Regex top = new Regex(@"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*\(?\s*(\d+)\s*\)?", RegexOptions.IgnoreCase);
         private static readonly Regex olcek = new Regex(@"\(\s*\d+\s*,\s*(\d+)\s*\)");
+        private static readonly Regex tablolar = new Regex(@"\bINFORMATION_SCHEMA\.TABLES\b", RegexOptions.IgnoreCase);
+        private static readonly Regex sqliteKatalogu = new Regex(@"\bsqlite_\w+", RegexOptions.IgnoreCase);
 
         /// <summary>
         /// T-SQL forms to SQLite: with(nolock), dbo. and database prefixes go, ISNULL becomes
-        /// IFNULL, SCOPE_IDENTITY() last_insert_rowid(), and SELECT TOP n a LIMIT.
+        /// IFNULL, SCOPE_IDENTITY() last_insert_rowid(), SELECT TOP n a LIMIT, and
+        /// INFORMATION_SCHEMA.TABLES the user tables of the file. SQLite's own catalog is not
+        /// there, as on SQL Server.
         /// </summary>
         public static string Cevir(string sql)
         {
+            Match katalog = sqliteKatalogu.Match(sql);
+            if (katalog.Success)
+                throw new Exception(string.Format("Invalid object name '{0}'.", katalog.Value));
             foreach (Regex r in kaldirilacaklar)
                 sql = r.Replace(sql, "");
+            sql = tablolar.Replace(sql, "(SELECT name AS TABLE_NAME, 'BASE TABLE' AS TABLE_TYPE FROM sqlite_master WHERE type = 'table' AND name NOT LIKE 'sqlite%')");
             sql = isnull.Replace(sql, "IFNULL(");
             sql = scopeIdentity.Replace(sql, "last_insert_rowid()");
             Match m = top.Match(sql);

@@ -1,5 +1,6 @@
 using Newtonsoft.Json.Linq;
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -40,6 +41,7 @@ namespace service.netsis.britevan.tests
         [Fact]
         public void YeniStokKartlari_GonderilipIsaretlenir()
         {
+            // The card has no freight amount (NAKLIYET_TUT is NULL).
             StokKarti("K1", "Mavi Kalem", 12.5m);
             Hareket("K1", "G", 7);
 
@@ -157,10 +159,26 @@ namespace service.netsis.britevan.tests
             string besleme = Besleme(4);
 
             Service1.stokBakiyeXML_ERP = "XML";
-            api.item.dto.ProductDTO urun = new XmlStok().GetXmlProducts(Service1.apiFirmaKey, besleme)[0];
+            // The feed's price has a dot, also where the culture's decimal separator is a comma.
+            CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            api.item.dto.ProductDTO urun;
+            try
+            {
+                urun = new XmlStok().GetXmlProducts(Service1.apiFirmaKey, besleme)[0];
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = kultur;
+            }
             Assert.Equal(4, urun.stockItem[0].quantity);
             Assert.Equal("Mavi Kalem", urun.title);
+            Assert.Equal(15.5, urun.price);
             Assert.Equal("K1", urun.stockItem[0].erpStokKod.ErpKod);
+            // The feed is closed once read.
+            using (new FileStream(besleme, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+            }
 
             Service1.stokBakiyeXML_ERP = "ERP";
             Assert.Equal(7, new XmlStok().GetXmlProducts(Service1.apiFirmaKey, besleme)[0].stockItem[0].quantity);

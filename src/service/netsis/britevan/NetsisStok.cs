@@ -59,8 +59,8 @@ namespace service.netsis.britevan
             double StokMiktar = (double)0.00;
             try
             {
-                // The record set is created from the shared kernel and company on Service1. It is
-                // not closed if Ac or the read throws.
+                // The record set is created from the shared kernel and company on Service1, and is
+                // closed also when Ac or the read throws.
                 NetOpenX50.NetRS netRS = null;
                 try
                 {
@@ -130,11 +130,15 @@ namespace service.netsis.britevan
                         StokMiktar = netRS.FieldByName("BAKIYE").AsFloat;
                         netRS.SonrakiK();
                     }
-                    netRS.Kapat();
                 }
                 catch (Exception ex)
                 {
                     Log.LogKaydet(ex.Message, 100, System.Diagnostics.EventLogEntryType.Error);
+                }
+                finally
+                {
+                    if (netRS != null)
+                        netRS.Kapat();
                 }
             }
             catch (Exception ex)
@@ -741,8 +745,8 @@ namespace service.netsis.britevan
 
                 DataTable raporStokKarti = db.GetDataTable(cmdstr);
 
-                // Field<byte> and Field<decimal> on ALIS_DOV_TIP, SAT_DOV_TIP and NAKLIYET_TUT
-                // throw on a NULL column. One such card fails the whole list into the catch below.
+                // Field<byte> on ALIS_DOV_TIP and SAT_DOV_TIP throws on a NULL column. One such card
+                // fails the whole list into the catch below.
                 data = raporStokKarti.AsEnumerable().Select(s => new StokSabitDTO() {
                     StokKodu = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_KODU")),
                     StokAdi = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_ADI")),
@@ -785,7 +789,7 @@ namespace service.netsis.britevan
                     TartiliUrun = !string.IsNullOrEmpty(s.Field<string>("S_YEDEK1")) ? s.Field<string>("S_YEDEK1") == "E" : false,
                     OncekiKodu = TurkceKarakterClass.ltntotrk(s.Field<string>("ONCEKI_KOD")),
                     IngilizceAdi = TurkceKarakterClass.ltntotrk(s.Field<string>("INGISIM")),
-                    NakliyeTutari = s.Field<decimal>("NAKLIYET_TUT"),
+                    NakliyeTutari = s.Field<decimal?>("NAKLIYET_TUT"),
                     StokBilgi = s.Field<string>("BILGI"),
                     FYedek3 = s.Field<decimal?>("F_YEDEK3"),
                     Genislik = s.Field<decimal?>("GENISLIK"),
@@ -954,7 +958,7 @@ namespace service.netsis.britevan
                     TartiliUrun = !string.IsNullOrEmpty(s.Field<string>("S_YEDEK1")) ? s.Field<string>("S_YEDEK1") == "E" : false,
                     OncekiKodu = TurkceKarakterClass.ltntotrk(s.Field<string>("ONCEKI_KOD")),
                     IngilizceAdi = TurkceKarakterClass.ltntotrk(s.Field<string>("INGISIM")),
-                    NakliyeTutari = s.Field<decimal>("NAKLIYET_TUT"),
+                    NakliyeTutari = s.Field<decimal?>("NAKLIYET_TUT"),
                     StokBilgi = s.Field<string>("BILGI")
                 }).ToList();
                 Log.LogKaydet("Toplu Güncelleme Verisi Bitti", 200, System.Diagnostics.EventLogEntryType.Information);
@@ -1369,9 +1373,9 @@ namespace service.netsis.britevan
 
             NetsisResult Result = new NetsisResult { State = false, Code = StateCode.Informational };
             string CariKod = "";
+            NetOpenX50.NetRS netRS = null;
             try
             {
-                NetOpenX50.NetRS netRS = null;
                 netRS = Service1.kernel.yeniNetRS(Service1.sirket);
                 string cmdstr = "";
 
@@ -1393,7 +1397,6 @@ namespace service.netsis.britevan
                     CariKod = netRS.FieldByName("KOD").AsString;
                     netRS.SonrakiK();
                 }
-                netRS.Kapat();
 
             }
             catch (Exception ex)
@@ -1407,6 +1410,11 @@ namespace service.netsis.britevan
                 // reported as Success.
                 return Result;
             }
+            finally
+            {
+                if (netRS != null)
+                    netRS.Kapat();
+            }
 
             Result.State = true;
             Result.Code = StateCode.Success;
@@ -1418,8 +1426,8 @@ namespace service.netsis.britevan
             return Result;
         }
         /// <summary>
-        /// True when the code appears as KOLISTOK_KODU in TBLSTOKKOLI. Any exception is swallowed
-        /// and gives false.
+        /// True when the code appears as KOLISTOK_KODU in TBLSTOKKOLI. Any exception is logged and
+        /// gives false.
         /// </summary>
         public bool KarmaKoliMi(NetsisConnection netsisConnection, string stokKodu)
         {
@@ -1444,9 +1452,9 @@ namespace service.netsis.britevan
                     res = true;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.LogKaydet(ex.Message, 300, System.Diagnostics.EventLogEntryType.Error);
             }
 
             return res;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml;
@@ -127,199 +128,202 @@ namespace service.netsis.britevan
             api.item.dto.ProductDTO productDTO = null; api.item.dto.StockItem stockItem = null;
 
             var url = xmlLink;
-            var reader = new XmlTextReader(url);
-            // A null resolver stops the reader from fetching external resources such as DTDs named
-            // in the feed.
-            reader.XmlResolver = null;
-
-            while (reader.Read())
+            // The reader and the stream under it are closed also when the feed throws partway.
+            using (var reader = new XmlTextReader(url))
             {
-                // The product is added only at its closing tag, so a feed cut off mid-product
-                // drops that last product.
-                if (reader.NodeType == XmlNodeType.EndElement)
+                // A null resolver stops the reader from fetching external resources such as DTDs named
+                // in the feed.
+                reader.XmlResolver = null;
+
+                while (reader.Read())
                 {
-                    switch (reader.Name)
+                    // The product is added only at its closing tag, so a feed cut off mid-product
+                    // drops that last product.
+                    if (reader.NodeType == XmlNodeType.EndElement)
                     {
-                        case "Product":
-                            // An end tag for Product before any start tag would find productDTO
-                            // still null and throw.
-                            productDTO.stockItem.Add(stockItem);
-                            products.Add(productDTO);
-                            break;
+                        switch (reader.Name)
+                        {
+                            case "Product":
+                                // An end tag for Product before any start tag would find productDTO
+                                // still null and throw.
+                                productDTO.stockItem.Add(stockItem);
+                                products.Add(productDTO);
+                                break;
+                        }
                     }
-                }
 
-                if (reader.NodeType == XmlNodeType.Element)
-                {
-                    switch (reader.Name)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
-                        case "Product":
-                            productDTO = new api.item.dto.ProductDTO();
-                            productDTO.FirmaGuid = apiFirmaKey;
-                            productDTO.currencyTypeId = 1;
-                            productDTO.approvalStatusId = "1";
-                            productDTO.saleStatusId = 2;
-                            productDTO.productConditionId = 1;
-                            // Listings are made active from now for twenty years.
-                            productDTO.saleEndDate = DateTime.Now.AddYears(20);
-                            productDTO.saleStartDate = DateTime.Now;
+                        switch (reader.Name)
+                        {
+                            case "Product":
+                                productDTO = new api.item.dto.ProductDTO();
+                                productDTO.FirmaGuid = apiFirmaKey;
+                                productDTO.currencyTypeId = 1;
+                                productDTO.approvalStatusId = "1";
+                                productDTO.saleStatusId = 2;
+                                productDTO.productConditionId = 1;
+                                // Listings are made active from now for twenty years.
+                                productDTO.saleEndDate = DateTime.Now.AddYears(20);
+                                productDTO.saleStartDate = DateTime.Now;
 
-                            productDTO.discount = new api.item.dto.Discount();
-                            productDTO.discount.type = 1;
+                                productDTO.discount = new api.item.dto.Discount();
+                                productDTO.discount.type = 1;
 
-                            productDTO.category = new List<api.item.dto.Category>();
-                            productDTO.image = new List<api.item.dto.Image>();
-                            productDTO.stockItem = new List<api.item.dto.StockItem>();
-                            productDTO.productAttribute = new List<api.item.dto.ProductAttribute>();
+                                productDTO.category = new List<api.item.dto.Category>();
+                                productDTO.image = new List<api.item.dto.Image>();
+                                productDTO.stockItem = new List<api.item.dto.StockItem>();
+                                productDTO.productAttribute = new List<api.item.dto.ProductAttribute>();
 
-                            // Each product carries exactly one stock item with a fresh GUID; child
-                            // fields below write into the most recent one.
-                            stockItem = new api.item.dto.StockItem();
-                            stockItem.ItemGuid = Guid.NewGuid().ToString();
-                            stockItem.oldOptionPrice = "0";
-                            stockItem.version = 1;
-                            stockItem.stockItemAttribute = new List<api.item.dto.StockItemAttribute>();
+                                // Each product carries exactly one stock item with a fresh GUID; child
+                                // fields below write into the most recent one.
+                                stockItem = new api.item.dto.StockItem();
+                                stockItem.ItemGuid = Guid.NewGuid().ToString();
+                                stockItem.oldOptionPrice = "0";
+                                stockItem.version = 1;
+                                stockItem.stockItemAttribute = new List<api.item.dto.StockItemAttribute>();
 
                            
 
-                            stockItem.n11StokKod = new api.item.dto.N11StokKodDTO();
-                            stockItem.hepsiburadaStokKod = new api.item.dto.HepsiburadaStokKod();
-                            stockItem.erpStokKod = new api.item.dto.ErpStokKodDTO();
-                            stockItem.opencartStokKod = new api.item.dto.OpencartStokKodDTO();
-                            break;
-                        // The same feed id fills both the product and stock seller codes of the
-                        // n11 code object.
-                        case "UrunID":
-                            var UrunID = Convert.ToString(reader.ReadString());
-                            stockItem.n11StokKod.productSellerCode = UrunID;
-                            stockItem.n11StokKod.sellerStockCode = UrunID;
-                            break;
-                        case "UrunAdi":
-                            productDTO.title = Convert.ToString(reader.ReadString()); // urun adı
-                            break;
-                        case "Barcode":
-                            stockItem.barcode = Convert.ToString(reader.ReadString()); // barkod
-                            break;
-                        case "KargoZamani":
-                            // Convert.ToInt32 throws on an empty or non-numeric value, which ends
-                            // the whole feed read.
-                            productDTO.preparingDay = Convert.ToInt32(reader.ReadString()); //Hazırlık Süresi
-                            break;
-                        case "UrunTipi":
-                            string urunTipi = Convert.ToString(reader.ReadString());
-                            productDTO.subtitle = urunTipi.Trim(); // alt başlık
-                            if (!String.IsNullOrEmpty(urunTipi))
-                                productDTO.category.Add(new api.item.dto.Category() { name = urunTipi.Trim(), fullName = urunTipi.Trim() }); // kategori
-                            break;
-                        // Price, Kur and KDV are read past without use; only TaxPrice sets the
-                        // prices.
-                        case "Price":
-                            break;
-                        case "Kur":
-                            break;
-                        case "KDV":
-                            break;
-                        case "TaxPrice":
-                            double priceDouble = Convert.ToDouble(reader.ReadString());
-                            productDTO.currencyAmount = priceDouble;
-                            productDTO.displayPrice = priceDouble;
-                            productDTO.price = priceDouble;
-                            stockItem.currencyAmount = priceDouble;
-                            stockItem.displayPrice = priceDouble;
-                            stockItem.optionPrice = priceDouble; // stok fiyatı
-                            break;
-                        case "Stock":
-                            // Feed stock is used only in XML mode; in ERP mode the quantity comes
-                            // from MuhasebeStokKodu instead.
-                            if(Service1.stokBakiyeXML_ERP == "XML")
-                                stockItem.quantity = Convert.ToInt32(reader.ReadString()); // stok
-                            break;
-                        case "Desi":
-                            break;
-                        case "MARKA":
-                            string marka = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(marka))
-                            {
-                                productDTO.productAttribute.Add(new api.item.dto.ProductAttribute()
+                                stockItem.n11StokKod = new api.item.dto.N11StokKodDTO();
+                                stockItem.hepsiburadaStokKod = new api.item.dto.HepsiburadaStokKod();
+                                stockItem.erpStokKod = new api.item.dto.ErpStokKodDTO();
+                                stockItem.opencartStokKod = new api.item.dto.OpencartStokKodDTO();
+                                break;
+                            // The same feed id fills both the product and stock seller codes of the
+                            // n11 code object.
+                            case "UrunID":
+                                var UrunID = Convert.ToString(reader.ReadString());
+                                stockItem.n11StokKod.productSellerCode = UrunID;
+                                stockItem.n11StokKod.sellerStockCode = UrunID;
+                                break;
+                            case "UrunAdi":
+                                productDTO.title = Convert.ToString(reader.ReadString()); // urun adı
+                                break;
+                            case "Barcode":
+                                stockItem.barcode = Convert.ToString(reader.ReadString()); // barkod
+                                break;
+                            case "KargoZamani":
+                                // Convert.ToInt32 throws on an empty or non-numeric value, which ends
+                                // the whole feed read.
+                                productDTO.preparingDay = Convert.ToInt32(reader.ReadString()); //Hazırlık Süresi
+                                break;
+                            case "UrunTipi":
+                                string urunTipi = Convert.ToString(reader.ReadString());
+                                productDTO.subtitle = urunTipi.Trim(); // alt başlık
+                                if (!String.IsNullOrEmpty(urunTipi))
+                                    productDTO.category.Add(new api.item.dto.Category() { name = urunTipi.Trim(), fullName = urunTipi.Trim() }); // kategori
+                                break;
+                            // Price, Kur and KDV are read past without use; only TaxPrice sets the
+                            // prices.
+                            case "Price":
+                                break;
+                            case "Kur":
+                                break;
+                            case "KDV":
+                                break;
+                            case "TaxPrice":
+                                double priceDouble = Convert.ToDouble(reader.ReadString(), CultureInfo.InvariantCulture);
+                                productDTO.currencyAmount = priceDouble;
+                                productDTO.displayPrice = priceDouble;
+                                productDTO.price = priceDouble;
+                                stockItem.currencyAmount = priceDouble;
+                                stockItem.displayPrice = priceDouble;
+                                stockItem.optionPrice = priceDouble; // stok fiyatı
+                                break;
+                            case "Stock":
+                                // Feed stock is used only in XML mode; in ERP mode the quantity comes
+                                // from MuhasebeStokKodu instead.
+                                if(Service1.stokBakiyeXML_ERP == "XML")
+                                    stockItem.quantity = Convert.ToInt32(reader.ReadString()); // stok
+                                break;
+                            case "Desi":
+                                break;
+                            case "MARKA":
+                                string marka = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(marka))
                                 {
-                                    name = "MARKA",
-                                    value = marka
-                                });
-                            }
-                            break;
-                        case "StokKodu":
-                            var StokKodu = Convert.ToString(reader.ReadString());
-                            productDTO.productSellerCode = StokKodu;
-                            stockItem.sellerStockCode = StokKodu;
-                            stockItem.hepsiburadaStokKod.MerchantSku = StokKodu; // model kodu stok kodu
+                                    productDTO.productAttribute.Add(new api.item.dto.ProductAttribute()
+                                    {
+                                        name = "MARKA",
+                                        value = marka
+                                    });
+                                }
+                                break;
+                            case "StokKodu":
+                                var StokKodu = Convert.ToString(reader.ReadString());
+                                productDTO.productSellerCode = StokKodu;
+                                stockItem.sellerStockCode = StokKodu;
+                                stockItem.hepsiburadaStokKod.MerchantSku = StokKodu; // model kodu stok kodu
 
-                            break;
-                        case "MuhasebeStokKodu":
-                            var MuhasebeStokKodu = Convert.ToString(reader.ReadString());
-                            stockItem.erpStokKod.ErpKod = MuhasebeStokKodu;
+                                break;
+                            case "MuhasebeStokKodu":
+                                var MuhasebeStokKodu = Convert.ToString(reader.ReadString());
+                                stockItem.erpStokKod.ErpKod = MuhasebeStokKodu;
 
-                            if (Service1.stokBakiyeXML_ERP == "ERP")
-                            {
-                                int stokBakiye = 0;
+                                if (Service1.stokBakiyeXML_ERP == "ERP")
+                                {
+                                    int stokBakiye = 0;
 
-                                // A balance that cannot be parsed as an int leaves the quantity at
-                                // 0; one ERP query is made per product.
-                                int.TryParse(Convert.ToString( _netsisStok.StokBakiye(new NetsisConnection(), MuhasebeStokKodu, Service1.netsisDepo)), out stokBakiye);
-                                stockItem.quantity = stokBakiye;
-                            }
+                                    // A balance that cannot be parsed as an int leaves the quantity at
+                                    // 0; one ERP query is made per product.
+                                    int.TryParse(Convert.ToString( _netsisStok.StokBakiye(new NetsisConnection(), MuhasebeStokKodu, Service1.netsisDepo)), out stokBakiye);
+                                    stockItem.quantity = stokBakiye;
+                                }
 
-                            break;
-                        // Image tags are added in feed order and empty ones are skipped, so list
-                        // positions need not match the tag numbers.
-                        case "ImageName1":
-                            var image1 = Convert.ToString(reader.ReadString());
-                            if(!String.IsNullOrEmpty(image1))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image1  }); // resim url
-                            break;
-                        case "Image2":
-                            var image2 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image2))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image2 }); // resim url
-                            break;
-                        case "Image3":
-                            var image3 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image3))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image3 }); // resim url
-                            break;
-                        case "Image4":
-                            var image4 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image4))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image4 }); // resim url
-                            break;
-                        case "Image5":
-                            var image5 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image5))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image5 }); // resim url
-                            break;
-                        case "Image6":
-                            var image6 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image6))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image6 }); // resim url
-                            break;
-                        case "Image7":
-                            var image7 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image7))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image7 }); // resim url
-                            break;
-                        case "Image8":
-                            var image8 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image8))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image8 }); // resim url
-                            break;
-                        case "Image9":
-                            var image9 = Convert.ToString(reader.ReadString());
-                            if (!String.IsNullOrEmpty(image9))
-                                productDTO.image.Add(new api.item.dto.Image() { url = image9 }); // resim url
-                            break;
-                        case "Description":
-                            productDTO.description = Convert.ToString(reader.ReadString()); 
+                                break;
+                            // Image tags are added in feed order and empty ones are skipped, so list
+                            // positions need not match the tag numbers.
+                            case "ImageName1":
+                                var image1 = Convert.ToString(reader.ReadString());
+                                if(!String.IsNullOrEmpty(image1))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image1  }); // resim url
+                                break;
+                            case "Image2":
+                                var image2 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image2))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image2 }); // resim url
+                                break;
+                            case "Image3":
+                                var image3 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image3))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image3 }); // resim url
+                                break;
+                            case "Image4":
+                                var image4 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image4))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image4 }); // resim url
+                                break;
+                            case "Image5":
+                                var image5 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image5))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image5 }); // resim url
+                                break;
+                            case "Image6":
+                                var image6 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image6))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image6 }); // resim url
+                                break;
+                            case "Image7":
+                                var image7 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image7))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image7 }); // resim url
+                                break;
+                            case "Image8":
+                                var image8 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image8))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image8 }); // resim url
+                                break;
+                            case "Image9":
+                                var image9 = Convert.ToString(reader.ReadString());
+                                if (!String.IsNullOrEmpty(image9))
+                                    productDTO.image.Add(new api.item.dto.Image() { url = image9 }); // resim url
+                                break;
+                            case "Description":
+                                productDTO.description = Convert.ToString(reader.ReadString()); 
 
-                            break;
+                                break;
+                        }
                     }
                 }
             }

@@ -57,6 +57,10 @@ namespace service.netsis.britevan.tests
             Assert.Equal("M-000042", mevcut.Description);
             Assert.Equal("2", Deger("SELECT COUNT(*) FROM TBLCASABIT"));
             Assert.Equal("AYSE KAYA", Deger("SELECT CARI_ISIM FROM TBLCASABIT WHERE CARI_KOD = 'M-000042'"));
+
+            // With neither e-mail nor phone, an incoming code that another card has does not pick it.
+            Assert.Equal("M-000043", Kaydet(new CariSabitDTO { CariKodu = "M-000041", CariIsim = "baska" }).Description);
+            Assert.Equal("ESKI", Deger("SELECT CARI_ISIM FROM TBLCASABIT WHERE CARI_KOD = 'M-000041'"));
         }
 
         [Fact]
@@ -85,6 +89,22 @@ namespace service.netsis.britevan.tests
             Assert.Equal("120-05-001", Deger("SELECT M_KOD FROM TBLCASABIT WHERE CARI_KOD = 'M-000001'"));
             Assert.Equal("G", Deger("SELECT AGM FROM TBLMUPLAN WHERE HESAP_KODU = '120-05'"));
             Assert.Equal("YENI MUSTERI", Deger("SELECT HS_ADI FROM TBLMUPLAN WHERE HESAP_KODU = '120-05-001' AND AGM = 'M'"));
+
+            // The customer keeps its account when it is saved again.
+            Assert.True(Kaydet(new CariSabitDTO { CariIsim = "yeni musteri", Email = "yeni@ornek.com" }).State);
+            Assert.Equal("120-05-001", Deger("SELECT M_KOD FROM TBLCASABIT WHERE CARI_KOD = 'M-000001'"));
+            Assert.Equal("2", Deger("SELECT COUNT(*) FROM TBLMUPLAN WHERE AGM = 'M'"));
+        }
+
+        [Fact]
+        public void CariKartiKaydet_MuhasebeHesabiAcilamazsaCariKaydedilmez()
+        {
+            Service1.netsisGenelMuhasebeVarMi = true;
+            Service1.netsisGenelMuhasebeTekKodMu = false;
+            Sql("INSERT INTO TBLMUPLAN (HESAP_KODU, HS_ADI, AGM) VALUES ('120-01', '120-01', 'G')");
+
+            Assert.False(Kaydet(new CariSabitDTO { CariIsim = "yeni musteri", Email = "yeni@ornek.com" }).State);
+            Assert.Equal("0", Deger("SELECT COUNT(*) FROM TBLCASABIT"));
         }
     }
 }

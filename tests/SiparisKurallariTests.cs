@@ -55,11 +55,20 @@ namespace service.netsis.britevan.tests
             Service1.hizliTahsilatKasaKodu = "K01";
             NetsisSiparis siparis = new NetsisSiparis();
 
+            // The collection is what the order charges: 3 x 10 and 2 x 5, with 18% and 8% VAT on top.
             Assert.True(siparis.MusteriSiparisiKaydet(Baglanti, Belge("S2", "KREDIKARTI/BANKAKARTI", Kalem("K1", 3, 10), Kalem("K2", 2, 5))).State);
-            Assert.Equal(40m, decimal.Parse(Deger("SELECT TUTAR FROM TBLKASA WHERE FISNO = 'S2' AND CARI_KOD = 'C1' AND KSMAS_KOD = 'K01'"), CultureInfo.InvariantCulture));
+            Assert.Equal(46.2m, decimal.Parse(Deger("SELECT TUTAR FROM TBLKASA WHERE FISNO = 'S2' AND CARI_KOD = 'C1' AND KSMAS_KOD = 'K01'"), CultureInfo.InvariantCulture));
 
             Assert.True(siparis.MusteriSiparisiKaydet(Baglanti, Belge("S3", "HAVALE", Kalem("K1", 1, 10))).State);
             Assert.Equal("1", Deger("SELECT COUNT(*) FROM TBLKASA"));
+
+            // An order that cannot be saved leaves no collection behind.
+            Assert.False(siparis.MusteriSiparisiKaydet(Baglanti, Belge("S4", "KREDIKARTI/BANKAKARTI", Kalem("YOK", 1, 10))).State);
+            Assert.Equal("1", Deger("SELECT COUNT(*) FROM TBLKASA"));
+
+            // A collection that cannot be saved is not reported as success.
+            Service1.hizliTahsilatKasaKodu = "";
+            Assert.False(siparis.MusteriSiparisiKaydet(Baglanti, Belge("S5", "KREDIKARTI/BANKAKARTI", Kalem("K1", 1, 10))).State);
         }
 
         [Fact]

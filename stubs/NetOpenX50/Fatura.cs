@@ -98,13 +98,14 @@ namespace NetOpenX50
 
         /// <summary>
         /// VAT and grand total from the lines: quantity times net price, plus VAT unless prices
-        /// already include it.
+        /// already include it. The grand total is also on the header.
         /// </summary>
         public void HesaplamalariYap()
         {
             double tutar = kalemler.Sum(k => k.STra_GCMIK * k.STra_NF);
             kdvToplam = kalemler.Sum(k => k.STra_GCMIK * k.STra_NF * k.STra_KDV / 100);
             genelToplam = Ust().KDV_DAHILMI ? tutar : tutar + kdvToplam;
+            Ust().GENELTOPLAM = genelToplam;
         }
 
         /// <summary>
@@ -182,6 +183,7 @@ namespace NetOpenX50
         public double GEN_ISK1T { get; set; }
         public double GEN_ISK2T { get; set; }
         public double GEN_ISK3T { get; set; }
+        public double GENELTOPLAM { get; set; }
         public string Aciklama { get; set; }
         public string KS_KODU { get; set; }
         public string EKACK1 { get; set; }

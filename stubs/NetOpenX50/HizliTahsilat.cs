@@ -27,10 +27,12 @@ namespace NetOpenX50
         }
 
         /// <summary>
-        /// One cash row per collection entry.
+        /// One cash row per collection entry; a collection needs a cash register code.
         /// </summary>
         public void kayitYeni()
         {
+            if (string.IsNullOrEmpty(KasaKod))
+                throw new Exception("Kasa kodu boş olamaz.");
             Func<string, string> latin = global::TurkceKarakterClass.turktoltn;
             foreach (HizliTahsilat h in hareketler)
             {

@@ -34,6 +34,7 @@ namespace service.netsis.britevan
                         // Taken before the lookup, so a counter value is drawn even when an
                         // existing card is found; that card then keeps its own code.
                         cariSabit.CariKodu = SiradakiCariKodu();
+                        findKey = string.Format("CASABIT.CARI_KOD = '{0}'", SorguDegeri(cariSabit.CariKodu));
 
                         // With cariKontrol 1, e-mail is assigned after phone and so wins when both
                         // are present; otherwise e-mail is tried first and phone only without it.
@@ -151,13 +152,14 @@ namespace service.netsis.britevan
                             }
                             else
                             {
-                                // Otherwise each save draws a new 120 ledger code and opens its
-                                // card first, so the account exists before the customer references
-                                // it. An empty code from SiradakiMuhasebeKodu makes
-                                // MuhasebeKartiKaydet fail, but that failure is only reported in
-                                // its result, and the customer is still saved with an empty M_KOD.
+                                // Otherwise each new customer draws a new 120 ledger code and opens
+                                // its card first, so the account exists before the customer
+                                // references it. If the account cannot be opened, the customer is
+                                // not saved and the save fails.
                                 cariTemelBilgi.M_KOD = SiradakiMuhasebeKodu();
-                                MuhasebeKartiKaydet(netsisConnection, cariTemelBilgi.M_KOD, cariSabit.CariIsim);
+                                NetsisResult muhasebe = MuhasebeKartiKaydet(netsisConnection, cariTemelBilgi.M_KOD, cariSabit.CariIsim);
+                                if (!muhasebe.State)
+                                    throw new Exception(string.Format("'{0}' muhasebe hesabı açılamadı.", muhasebe.Description));
                             }
                         }
                         cariNetsis.kayitYeni();
@@ -230,10 +232,15 @@ namespace service.netsis.britevan
                             }
                             else
                             {
-                                // On update this also draws a new ledger account, replacing the
-                                // customer's existing M_KOD.
-                                cariTemelBilgi.M_KOD = SiradakiMuhasebeKodu();
-                                MuhasebeKartiKaydet(netsisConnection, cariTemelBilgi.M_KOD, cariSabit.CariIsim);
+                                // On update the customer keeps its ledger account; one is drawn
+                                // only for a card that has none.
+                                if (string.IsNullOrEmpty(cariTemelBilgi.M_KOD))
+                                {
+                                    cariTemelBilgi.M_KOD = SiradakiMuhasebeKodu();
+                                    NetsisResult muhasebe = MuhasebeKartiKaydet(netsisConnection, cariTemelBilgi.M_KOD, cariSabit.CariIsim);
+                                    if (!muhasebe.State)
+                                        throw new Exception(string.Format("'{0}' muhasebe hesabı açılamadı.", muhasebe.Description));
+                                }
                             }
                         }
                         cariNetsis.kayitDuzelt();
@@ -280,7 +287,6 @@ namespace service.netsis.britevan
                     // The company is opened on the TEMELSET database with an empty database
                     // password, using the branch code as the branch.
                     sirketMaster = kernel.yeniSirket(TVTTipi.vtMSSQL, netsisConnection.Sirket, "TEMELSET", "", netsisConnection.KullaniciAdi, netsisConnection.Sifre, netsisConnection.SubeKodu);
-                    sirketMaster.LogOff();
 
                     List<DTO.CariSabitDTO> cariNetsisListe = new List<DTO.CariSabitDTO>();
                     cariNetsis = kernel.yeniCari(sirketMaster);
@@ -290,7 +296,7 @@ namespace service.netsis.britevan
                     DateTime? syncZaman = null;
                     string idSyncZamani = Properties.Settings.Default.SyncZaman;
                     if (!string.IsNullOrEmpty(idSyncZamani))
-                        syncZaman = Convert.ToDateTime(syncZaman);
+                        syncZaman = Convert.ToDateTime(idSyncZamani);
 
                     // The branch filter accepts the given branch or -1, which is taken to mean all
                     // branches.
@@ -444,8 +450,8 @@ namespace service.netsis.britevan
         }
 
         /// <summary>
-        /// Returns the next "120-BB-CCC" code after the last existing one, or "" if none exist or
-        /// parsing fails.
+        /// Returns the next "120-BB-CCC" code after the last existing one, "120-01-001" if none
+        /// exists yet, or "" if parsing fails.
         /// </summary>
         public string SiradakiMuhasebeKodu()
         {
@@ -471,6 +477,10 @@ namespace service.netsis.britevan
                     }
 
                     muhasebeKodu = String.Format("{0}-{1}-{2}", muhasebeArr[0], muhasebeKodu2.ToString().PadLeft(2, '0'), muhasebeKodu3.ToString().PadLeft(3, '0'));
+                }
+                else
+                {
+                    muhasebeKodu = "120-01-001";
                 }
             }
             catch (Exception ex)

@@ -123,22 +123,19 @@ namespace service.netsis.britevan
 
                         //*******Hizli Tahsilat Ekleme Başlangıç*********//
 
+                        NetOpenX50.HizliTahsilat hizliTahsilatHareket = null;
+                        HizliTahsilatAna hizliTahsilat = null;
                         try
                         {
                             // The quick collection is booked only when the feature is enabled and
-                            // EkAciklama6 matches this exact card-payment text. It is saved before
-                            // the order itself and has its own swallowed catch, so a failed
-                            // collection never stops the order, and a failed order never undoes a
-                            // collection that was already saved.
+                            // EkAciklama6 matches this exact card-payment text. It is prepared here
+                            // and saved only after the order, for the order's total; a collection
+                            // that cannot be prepared or saved fails the whole call.
                             if (Service1.hizliTahsilat && faturaDto.EkAciklama6 == "KREDIKARTI/BANKAKARTI")
                             {
-                                NetOpenX50.HizliTahsilat hizliTahsilatHareket = null;
-                                HizliTahsilatAna hizliTahsilat = null;
-
-                                // The collection always goes to Service1.sirket, even when orders
-                                // are written to Service1.sirketSiparis. In that case it lands in
-                                // a different company from the order it belongs to.
-                                hizliTahsilat = Service1.kernel.YeniHizliTahsilatAna(Service1.sirket);
+                                // The collection goes to the same company as the order and its
+                                // customer.
+                                hizliTahsilat = Service1.netsisSiparislerFarkliSirketMi ? Service1.kernel.YeniHizliTahsilatAna(Service1.sirketSiparis) : Service1.kernel.YeniHizliTahsilatAna(Service1.sirket);
                                 hizliTahsilat.IslemTarihi = Convert.ToDateTime(faturaDto.Tarih);
                                 hizliTahsilat.KasaKod = Service1.hizliTahsilatKasaKodu;
                                 hizliTahsilat.BelgeNo = faturaDto.FaturaNo;
@@ -154,30 +151,13 @@ namespace service.netsis.britevan
                                 hizliTahsilatHareket.PLA_KODU = fatUst.PLA_KODU = !string.IsNullOrEmpty(Service1.hizliTahsilatPlasiyerKodu) ? Service1.hizliTahsilatPlasiyerKodu : "";
                                 hizliTahsilatHareket.Proje_Kodu = fatUst.Proje_Kodu = !string.IsNullOrEmpty(Service1.hizliTahsilatProjeKodu) ? Service1.hizliTahsilatProjeKodu : "";
 
-                                foreach (var aktarilacakKalemler in faturaDto.FaturaKalemList)
-                                {
-                                    // The collection amount is the gross price times quantity
-                                    // summed over all lines, before line or general discounts and
-                                    // VAT. For example, lines 10 x 3 and 5 x 2 give 40.
-                                    gerekenhizlitahsilattoplami += aktarilacakKalemler.BrutFiyat * aktarilacakKalemler.Miktar;
-                                }
-
                                 hizliTahsilatHareket.SozKodu = Service1.hizliTahsilatSozlesmeKodu;
                                 hizliTahsilatHareket.TaksitSay = 0;
-
-                                hizliTahsilatHareket.Tutar = gerekenhizlitahsilattoplami;
-
-                                string hataAyiklama = string.Format("TahsilAna: \n IslemTarihi: {0} \n KasaKod: {1}, \n BelgeNo: {2}, \n CariKod: {3} \n \n HizliTahsil: \n Plasiyer Kodu: {4}, \n ProjeKodu: {5}, \n SozlesmeKodu: {6}, Tutar: {7}", hizliTahsilat.IslemTarihi.ToString(), hizliTahsilat.KasaKod, hizliTahsilat.BelgeNo, hizliTahsilat.CariKod, hizliTahsilatHareket.PLA_KODU, hizliTahsilatHareket.Proje_Kodu, hizliTahsilatHareket.SozKodu, hizliTahsilatHareket.Tutar.ToString());
-                                // This log entry records the collection details and is always
-                                // written at Error level with event id 500, even when nothing has
-                                // failed.
-                                Log.LogKaydet(hataAyiklama, 500, System.Diagnostics.EventLogEntryType.Error);
-
-                                hizliTahsilat.kayitYeni();
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            throw new Exception("Hızlı tahsilat hazırlanamadı: " + ex.Message, ex);
                         }
 
                         //*******Hizli Tahsilat Ekleme Bitiş*********//
@@ -259,6 +239,22 @@ namespace service.netsis.britevan
                         // fields set after kayitYeni are not stored.
                         fatura.HesaplamalariYap();
                         fatura.kayitYeni();
+
+                        // The collection is saved once the order is, for the total the order
+                        // charges (discounts and VAT included). If it fails, the outer catch
+                        // reports the call as failed.
+                        if (hizliTahsilat != null)
+                        {
+                            hizliTahsilatHareket.Tutar = fatUst.GENELTOPLAM;
+
+                            string hataAyiklama = string.Format("TahsilAna: \n IslemTarihi: {0} \n KasaKod: {1}, \n BelgeNo: {2}, \n CariKod: {3} \n \n HizliTahsil: \n Plasiyer Kodu: {4}, \n ProjeKodu: {5}, \n SozlesmeKodu: {6}, Tutar: {7}", hizliTahsilat.IslemTarihi.ToString(), hizliTahsilat.KasaKod, hizliTahsilat.BelgeNo, hizliTahsilat.CariKod, hizliTahsilatHareket.PLA_KODU, hizliTahsilatHareket.Proje_Kodu, hizliTahsilatHareket.SozKodu, hizliTahsilatHareket.Tutar.ToString());
+                            // This log entry records the collection details and is always
+                            // written at Error level with event id 500, even when nothing has
+                            // failed.
+                            Log.LogKaydet(hataAyiklama, 500, System.Diagnostics.EventLogEntryType.Error);
+
+                            hizliTahsilat.kayitYeni();
+                        }
 
                         netsisResult.State = true;
                         netsisResult.Code = StateCode.Success;

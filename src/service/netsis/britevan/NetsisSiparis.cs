@@ -59,7 +59,6 @@ namespace service.netsis.britevan
                         fatUst.FATIRS_NO = Service1.netsisSiparisNosuNetsisSiradakinoyagoreGitsin ? fatura.YeniNumara("C") : faturaDto.FaturaNo;
 
                         fatUst.CariKod = faturaDto.CariKodu;
-                        double gerekenhizlitahsilattoplami = 0;
 
                         if (!string.IsNullOrEmpty(faturaDto.CariKodu2))
                         {
@@ -212,11 +211,6 @@ namespace service.netsis.britevan
                             fatKalem.STra_SatIsk6 = aktarilacakKalemler.SatirIskonto6Oran;
                             fatKalem.STra_DOVTIP = aktarilacakKalemler.DovizTipi;
                             fatKalem.STra_DOVFIAT = aktarilacakKalemler.DovizFiyati;
-
-                            // This total keeps growing while lines are added, but it is not read
-                            // after the collection block. Changing it here has no effect on the
-                            // saved collection.
-                            gerekenhizlitahsilattoplami += aktarilacakKalemler.BrutFiyat * aktarilacakKalemler.Miktar;
 
                             if (!string.IsNullOrEmpty(aktarilacakKalemler.YapilandirmaKodu))
                                 fatKalem.YapKod = aktarilacakKalemler.YapilandirmaKodu;

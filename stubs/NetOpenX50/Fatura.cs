@@ -15,7 +15,7 @@ namespace NetOpenX50
         private readonly TFaturaTip tip;
         private readonly List<FatKalem> kalemler = new List<FatKalem>();
         private FatUst ust;
-        private double kdvToplam, genelToplam;
+        private double kdvToplam;
 
         internal Fatura(Sirket sirket, TFaturaTip tip)
         {
@@ -98,14 +98,13 @@ namespace NetOpenX50
 
         /// <summary>
         /// VAT and grand total from the lines: quantity times net price, plus VAT unless prices
-        /// already include it. The grand total is also on the header.
+        /// already include it; the grand total goes on the header.
         /// </summary>
         public void HesaplamalariYap()
         {
             double tutar = kalemler.Sum(k => k.STra_GCMIK * k.STra_NF);
             kdvToplam = kalemler.Sum(k => k.STra_GCMIK * k.STra_NF * k.STra_KDV / 100);
-            genelToplam = Ust().KDV_DAHILMI ? tutar : tutar + kdvToplam;
-            Ust().GENELTOPLAM = genelToplam;
+            Ust().GENELTOPLAM = Ust().KDV_DAHILMI ? tutar : tutar + kdvToplam;
         }
 
         /// <summary>
@@ -130,7 +129,7 @@ namespace NetOpenX50
                         { "KDV_DAHILMI", u.KDV_DAHILMI ? "E" : "H" }, { "ACIKLAMA", latin(u.Aciklama) }, { "KS_KODU", latin(u.KS_KODU) },
                         { "GEN_ISK1O", u.GEN_ISK1O }, { "GEN_ISK2O", u.GEN_ISK2O }, { "GEN_ISK3O", u.GEN_ISK3O },
                         { "GEN_ISK1T", u.GEN_ISK1T }, { "GEN_ISK2T", u.GEN_ISK2T }, { "GEN_ISK3T", u.GEN_ISK3T },
-                        { "KDV", kdvToplam }, { "GENELTOPLAM", genelToplam }, { "FATKALEM_ADEDI", kalemler.Count },
+                        { "KDV", kdvToplam }, { "GENELTOPLAM", u.GENELTOPLAM }, { "FATKALEM_ADEDI", kalemler.Count },
                     });
                     Dictionary<string, object> ek = new Dictionary<string, object>
                     {

@@ -20,7 +20,7 @@ namespace service.netsis.britevan
         /// </summary>
         public double TeshirUrunBakiye(NetsisConnection netsisConnection, string stokKodu)
         {
-            double StokMiktar = (double)0.00;
+            double StokMiktar = 0;
 
             try
             {
@@ -56,7 +56,7 @@ namespace service.netsis.britevan
         /// </summary>
         public double StokBakiye(NetsisConnection netsisConnection, string stokKodu, int depoKodu)
         {
-            double StokMiktar = (double)0.00;
+            double StokMiktar = 0;
             try
             {
                 // The record set is created from the shared kernel and company on Service1, and is
@@ -404,11 +404,11 @@ namespace service.netsis.britevan
                     while (!netRS.EOF)
                     {
                         string stokKodu = netRS.FieldByName("StokKodu").AsString;
-                        string ltnKodu = TurkceKarakterClass.ltntotrk(stokKodu);
+                        string trkKodu = TurkceKarakterClass.ltntotrk(stokKodu);
 
                         data.Add(new StokBakiyeDTO
                         {
-                            StokKodu = ltnKodu,
+                            StokKodu = trkKodu,
                             Bakiye = 0,
                         });
 
@@ -483,11 +483,11 @@ namespace service.netsis.britevan
                     {
                         string stokKodu = netRS.FieldByName("StokKodu").AsString;
                         double kdvOran = netRS.FieldByName("KDV_ORANI").AsFloat;
-                        string ltnKodu = TurkceKarakterClass.ltntotrk(stokKodu);
+                        string trkKodu = TurkceKarakterClass.ltntotrk(stokKodu);
 
                         data.Add(new StokFiyatDTO
                         {
-                            StokKodu = ltnKodu,
+                            StokKodu = trkKodu,
                             SatisKdvOrani = kdvOran,
                             SatisFiyat1 = netRS.FieldByName("SATIS_FIAT1").AsFloat,
                             SatisFiyat2 = netRS.FieldByName("SATIS_FIAT2").AsFloat,
@@ -598,15 +598,15 @@ namespace service.netsis.britevan
 
                     while (!netRS.EOF)
                     {
-                        string ltnKodu = TurkceKarakterClass.ltntotrk(netRS.FieldByName("STOK_KODU").AsString);
+                        string trkKodu = TurkceKarakterClass.ltntotrk(netRS.FieldByName("STOK_KODU").AsString);
                         // This is one extra query per stock row. The converted code is passed
                         // back, and TeshirUrunBakiye converts it again with turktoltn.
-                        double tshirUrunBakiya = TeshirUrunBakiye(netsisConnection, ltnKodu);
+                        double teshirUrunBakiye = TeshirUrunBakiye(netsisConnection, trkKodu);
 
                         data.Add(new StokBakiyeDTO
                         {
-                            StokKodu = ltnKodu,
-                            Bakiye = (int)netRS.FieldByName("BAKIYE").AsFloat - Convert.ToInt32(tshirUrunBakiya),
+                            StokKodu = trkKodu,
+                            Bakiye = (int)netRS.FieldByName("BAKIYE").AsFloat - Convert.ToInt32(teshirUrunBakiye),
                         });
 
                         netRS.SonrakiK();
@@ -750,7 +750,7 @@ namespace service.netsis.britevan
                 data = raporStokKarti.AsEnumerable().Select(s => new StokSabitDTO() {
                     StokKodu = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_KODU")),
                     StokAdi = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_ADI")),
-                    DepoKodu = (int?)s.Field<short?>("DEPO_KODU"),
+                    DepoKodu = s.Field<short?>("DEPO_KODU"),
                     OlcuBirim1 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR1")),
                     OlcuBirim2 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR2")),
                     OlcuBirim3 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR3")),
@@ -919,7 +919,7 @@ namespace service.netsis.britevan
                 {
                     StokKodu = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_KODU")),
                     StokAdi = TurkceKarakterClass.ltntotrk(s.Field<string>("STOK_ADI")),
-                    DepoKodu = (int?)s.Field<short?>("DEPO_KODU"),
+                    DepoKodu = s.Field<short?>("DEPO_KODU"),
                     OlcuBirim1 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR1")),
                     OlcuBirim2 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR2")),
                     OlcuBirim3 = TurkceKarakterClass.ltntotrk(s.Field<string>("OLCU_BR3")),
@@ -1102,17 +1102,17 @@ namespace service.netsis.britevan
 
                     while (!netRS.EOF)
                     {
-                        string ltnKodu = TurkceKarakterClass.ltntotrk(netRS.FieldByName("StokKodu").AsString);
+                        string trkKodu = TurkceKarakterClass.ltntotrk(netRS.FieldByName("StokKodu").AsString);
 
                         data.Add(new StokBakiyeDTO
                         {
-                            StokKodu = ltnKodu,
+                            StokKodu = trkKodu,
                             Bakiye = 0,
                         });
 
                         // This uses the same clear-as-you-go rule: if a later row throws, codes
                         // already cleared are not returned.
-                        updateNetRS.Calistir("UPDATE [dbo].[CircleStokMiktar] SET SilindiMi = 0 WHERE StokKodu = '" + TirnakKacir(TurkceKarakterClass.turktoltn(ltnKodu)) + "'");
+                        updateNetRS.Calistir("UPDATE [dbo].[CircleStokMiktar] SET SilindiMi = 0 WHERE StokKodu = '" + TirnakKacir(TurkceKarakterClass.turktoltn(trkKodu)) + "'");
                         netRS.SonrakiK();
                     }
                     netRS.Kapat();
@@ -1372,7 +1372,7 @@ namespace service.netsis.britevan
         {
 
             NetsisResult Result = new NetsisResult { State = false, Code = StateCode.Informational };
-            string CariKod = "";
+            string bulunanKod = "";
             NetOpenX50.NetRS netRS = null;
             try
             {
@@ -1390,11 +1390,11 @@ namespace service.netsis.britevan
 
                 netRS.Ac(cmdstr);
 
-                // If several cards match, the last row read wins. No match leaves CariKod empty
+                // If several cards match, the last row read wins. No match leaves bulunanKod empty
                 // and still returns Success.
                 while (!netRS.EOF)
                 {
-                    CariKod = netRS.FieldByName("KOD").AsString;
+                    bulunanKod = netRS.FieldByName("KOD").AsString;
                     netRS.SonrakiK();
                 }
 
@@ -1421,7 +1421,7 @@ namespace service.netsis.britevan
             Result.Description = "Kod getirildi";
             // Data is the plain code here, not JSON like the other methods, so callers must not
             // deserialize it.
-            Result.Data = CariKod;
+            Result.Data = bulunanKod;
 
             return Result;
         }
@@ -1435,10 +1435,9 @@ namespace service.netsis.britevan
 
             try
             {
-                NetOpenX50.NetRS netRS = null;
-                netRS = Service1.kernel.yeniNetRS(Service1.sirket);
+                NetOpenX50.NetRS netRS = Service1.kernel.yeniNetRS(Service1.sirket);
                 string cmdstr = "SELECT TOP 1 KOLISTOK_KODU FROM TBLSTOKKOLI STOKKOLI WHERE STOKKOLI.KOLISTOK_KODU='" + TirnakKacir(TurkceKarakterClass.turktoltn(stokKodu)) + "'";
-                String sResult = "";
+                string sResult = "";
                 netRS.Ac(cmdstr);
 
                 while (!netRS.EOF)

@@ -168,8 +168,8 @@ namespace service.netsis.britevan
                     {
                         // Moves to the first matching row; if several match, that one is updated.
                         cariNetsis.kayitOku(TOkumaTipi.otIlk, "");
-                        // The stored code is kept and reported back, replacing any code issued at
-                        // line 32.
+                        // The stored code is kept and reported back, replacing any code drawn
+                        // above.
                         cariSabit.CariKodu = cariTemelBilgi.CARI_KOD;
 
                         // On update, CARI_KOD, CARI_TEL, CARI_TIP and EMAIL are not overwritten.
@@ -360,19 +360,19 @@ namespace service.netsis.britevan
                     muhasebeTemelBilgi = muhasebeNetsis.TemelBilgi();
                     muhasebeEkBilgi = muhasebeNetsis.EkBilgi();
 
-                    var muhasebeBaseKod = muhasebeKodu.Split('-');
+                    var muhasebeKodParcalari = muhasebeKodu.Split('-');
                     // Example: "120-01-005" gives the parent "120-01".
-                    var muhasebeBaseKod2 = String.Format("{0}-{1}", muhasebeBaseKod[0], muhasebeBaseKod[1]);
+                    var anaHesapKodu = String.Format("{0}-{1}", muhasebeKodParcalari[0], muhasebeKodParcalari[1]);
 
-                    if (!muhasebeNetsis.kayitOku(TOkumaTipi.otAc, string.Format("MUPLAN.HESAP_KODU = '{0}'", SorguDegeri(muhasebeBaseKod2))))
+                    if (!muhasebeNetsis.kayitOku(TOkumaTipi.otAc, string.Format("MUPLAN.HESAP_KODU = '{0}'", SorguDegeri(anaHesapKodu))))
                     {
-                        muhasebeTemelBilgi.Hesap_Kodu = muhasebeBaseKod2;
+                        muhasebeTemelBilgi.Hesap_Kodu = anaHesapKodu;
                         // Parent accounts are named after their own code because no name is known
                         // at this level.
-                        muhasebeTemelBilgi.Hs_Adi = muhasebeBaseKod2;
+                        muhasebeTemelBilgi.Hs_Adi = anaHesapKodu;
                         muhasebeTemelBilgi.Agm = "G";
                         muhasebeTemelBilgi.Hs_Blkz = "A";
-                        muhasebeEkBilgi.Kod = muhasebeBaseKod2;
+                        muhasebeEkBilgi.Kod = anaHesapKodu;
                         muhasebeNetsis.kayitYeni();
                     }
 
@@ -416,23 +416,22 @@ namespace service.netsis.britevan
             string cariKodu = "";
             try
             {
-                NetOpenX50.Cari cariNetsis = null;
-                cariNetsis = (Service1.netsisSiparislerFarkliSirketMi) ? Service1.kernel.yeniCari(Service1.sirketSiparis) : Service1.kernel.yeniCari(Service1.sirket);
+                NetOpenX50.Cari cariNetsis = (Service1.netsisSiparislerFarkliSirketMi) ? Service1.kernel.yeniCari(Service1.sirketSiparis) : Service1.kernel.yeniCari(Service1.sirket);
                 
                 if (cariNetsis.kayitOku(TOkumaTipi.otAc, string.Format("CASABIT.CARI_KOD LIKE '{0}%'", SorguDegeri(Service1.netsisCariKoduOnDegeri))))
                 {
                     // otSon reads the last row of the opened set, taken as the highest existing
                     // code.
                     cariNetsis.kayitOku(TOkumaTipi.otSon, "");
-                    var bString = cariNetsis.TemelBilgi().CARI_KOD.Split('-');
+                    var sonKodParcalari = cariNetsis.TemelBilgi().CARI_KOD.Split('-');
                     // Example: prefix "M", length 6, last "M-000041" gives "M-000042". A last code
                     // without a numeric part after '-' throws, so "" is returned.
-                    cariKodu = string.Format("{0}-{1}", Service1.netsisCariKoduOnDegeri, (Convert.ToInt32(bString[1]) + 1).ToString().PadLeft(Service1.cariKoduUzunlugu, '0'));
+                    cariKodu = string.Format("{0}-{1}", Service1.netsisCariKoduOnDegeri, (Convert.ToInt32(sonKodParcalari[1]) + 1).ToString().PadLeft(Service1.cariKoduUzunlugu, '0'));
 
                     // Codes are held to 15 characters: padding shrinks to 14 minus the prefix
                     // length. With prefix "MUS" it pads to 11, giving 15 in total.
                     if (cariKodu.Length > 15)
-                        cariKodu = string.Format("{0}-{1}", Service1.netsisCariKoduOnDegeri, (Convert.ToInt32(bString[1]) + 1).ToString().PadLeft(14 - Service1.netsisCariKoduOnDegeri.Length, '0'));
+                        cariKodu = string.Format("{0}-{1}", Service1.netsisCariKoduOnDegeri, (Convert.ToInt32(sonKodParcalari[1]) + 1).ToString().PadLeft(14 - Service1.netsisCariKoduOnDegeri.Length, '0'));
                 }
                 else
                 {
@@ -458,8 +457,7 @@ namespace service.netsis.britevan
             String muhasebeKodu = "";
             try
             {
-                MuPlan muhasebeNetsis = null;
-                muhasebeNetsis = (Service1.netsisSiparislerFarkliSirketMi) ? Service1.kernel.YeniMuPlan(Service1.sirketSiparis) : Service1.kernel.YeniMuPlan(Service1.sirket);
+                MuPlan muhasebeNetsis = (Service1.netsisSiparislerFarkliSirketMi) ? Service1.kernel.YeniMuPlan(Service1.sirketSiparis) : Service1.kernel.YeniMuPlan(Service1.sirket);
                 if (muhasebeNetsis.kayitOku(TOkumaTipi.otAc, "MUPLAN.HESAP_KODU LIKE '120-%'"))
                 {
                     muhasebeNetsis.kayitOku(TOkumaTipi.otSon, "");

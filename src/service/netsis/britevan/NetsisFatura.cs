@@ -88,7 +88,7 @@ namespace service.netsis.britevan
                              FaturaTipi = Convert.ToString(f["TIPI"]),
                              PlasiyerKodu = TurkceKarakterClass.ltntotrk(f.Field<string>("PLA_KODU")),
                              ProjeKodu = TurkceKarakterClass.ltntotrk(f.Field<string>("PROJE_KODU")),
-                             KdvDahilMi = f.Field<string>("KDV_DAHILMI") == "E" ? true : false,
+                             KdvDahilMi = f.Field<string>("KDV_DAHILMI") == "E",
                              GenelToplam = Convert.ToDouble(f["GENELTOPLAM"]),
                              Aciklama = TurkceKarakterClass.ltntotrk(f.Field<string>("ACIKLAMA")),
                              EkAciklama1 = TurkceKarakterClass.ltntotrk(f.Field<string>("ACIK1")),
@@ -175,12 +175,12 @@ namespace service.netsis.britevan
                                                 left join NETSIS..ULKESABIT ULKE with(nolock) ON TBLKALEMDETAY.MENSEI = ULKE.ULKEKODU
                                                 WHERE TBLSTHAR.FISNO = '{TurkceKarakterClass.turktoltn(f.FaturaNo)?.Replace("'", "''")}' AND TBLSTHAR.STHAR_FTIRSIP = 1 AND STHAR_CARIKOD = '{TurkceKarakterClass.turktoltn(f.CariKodu)?.Replace("'", "''")}' ";
 
-                        DataTable dataTable2 = mSSQLDatabase.GetDataTable(sql);
+                        DataTable kalemTablosu = mSSQLDatabase.GetDataTable(sql);
 
                         // When this query returns rows, the array is replaced, so its length
                         // follows the actual row count rather than FATKALEM_ADEDI.
-                        if (dataTable2.Rows.Count > 0)
-                            f.FaturaKalemList = dataTable2.AsEnumerable()
+                        if (kalemTablosu.Rows.Count > 0)
+                            f.FaturaKalemList = kalemTablosu.AsEnumerable()
                                 .Select(k => new FaturaKalemDTO
                                 {
                                     StokKodu = TurkceKarakterClass.ltntotrk(k.Field<string>("STOK_KODU")),
@@ -211,7 +211,7 @@ namespace service.netsis.britevan
                 }
                 result.State = true;
                 result.Code = StateCode.Success;
-                result.Description = $"Fatura listesi getirildi.";
+                result.Description = "Fatura listesi getirildi.";
                 // Data holds the already-serialised JSON string, not the list object.
                 result.Data = Newtonsoft.Json.JsonConvert.SerializeObject(faturalar);
 
@@ -258,14 +258,14 @@ namespace service.netsis.britevan
                 {
                     result.State = true;
                     result.Code = StateCode.Success;
-                    result.Description = $"Güncelleme yapıldı...";
+                    result.Description = "Güncelleme yapıldı...";
                     result.Data = Newtonsoft.Json.JsonConvert.SerializeObject(faturaNo);
                 }
                 else
                 {
                     result.State = false;
                     result.Code = StateCode.ServerError;
-                    result.Description = $"Kayıt yapılamadı.";
+                    result.Description = "Kayıt yapılamadı.";
                     result.Data = Newtonsoft.Json.JsonConvert.SerializeObject("Kayıt yapılamadı.");
                 }
 

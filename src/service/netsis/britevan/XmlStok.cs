@@ -27,7 +27,7 @@ namespace service.netsis.britevan
                 string dosyaYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(dosyaYolu);
                 string dosyaDizin = fileInfo.DirectoryName;
-                string dosyaAdi = $@"{dosyaDizin}\{"xml_links.txt"}";
+                string dosyaAdi = $@"{dosyaDizin}\xml_links.txt";
 
                 xmlLinks = System.IO.File.ReadAllLines(dosyaAdi);
                 
@@ -60,7 +60,7 @@ namespace service.netsis.britevan
                 string dosyaYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(dosyaYolu);
                 string dosyaDizin = fileInfo.DirectoryName;
-                string dosyaAdi = $@"{dosyaDizin}\{"xml_links.txt"}";
+                string dosyaAdi = $@"{dosyaDizin}\xml_links.txt";
 
                 List<string> lines = new List<string>(System.IO.File.ReadAllLines(dosyaAdi));
 
@@ -91,7 +91,7 @@ namespace service.netsis.britevan
                 string dosyaYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(dosyaYolu);
                 string dosyaDizin = fileInfo.DirectoryName;
-                string dosyaAdi = $@"{dosyaDizin}\{"xml_links.txt"}";
+                string dosyaAdi = $@"{dosyaDizin}\xml_links.txt";
 
                 string[] xmlLinks = System.IO.File.ReadAllLines(dosyaAdi);
 
@@ -127,9 +127,8 @@ namespace service.netsis.britevan
 
             api.item.dto.ProductDTO productDTO = null; api.item.dto.StockItem stockItem = null;
 
-            var url = xmlLink;
             // The reader and the stream under it are closed also when the feed throws partway.
-            using (var reader = new XmlTextReader(url))
+            using (var reader = new XmlTextReader(xmlLink))
             {
                 // A null resolver stops the reader from fetching external resources such as DTDs named
                 // in the feed.
@@ -193,15 +192,15 @@ namespace service.netsis.britevan
                             // The same feed id fills both the product and stock seller codes of the
                             // n11 code object.
                             case "UrunID":
-                                var UrunID = Convert.ToString(reader.ReadString());
-                                stockItem.n11StokKod.productSellerCode = UrunID;
-                                stockItem.n11StokKod.sellerStockCode = UrunID;
+                                var urunID = reader.ReadString();
+                                stockItem.n11StokKod.productSellerCode = urunID;
+                                stockItem.n11StokKod.sellerStockCode = urunID;
                                 break;
                             case "UrunAdi":
-                                productDTO.title = Convert.ToString(reader.ReadString()); // urun adı
+                                productDTO.title = reader.ReadString(); // urun adı
                                 break;
                             case "Barcode":
-                                stockItem.barcode = Convert.ToString(reader.ReadString()); // barkod
+                                stockItem.barcode = reader.ReadString(); // barkod
                                 break;
                             case "KargoZamani":
                                 // Convert.ToInt32 throws on an empty or non-numeric value, which ends
@@ -209,7 +208,7 @@ namespace service.netsis.britevan
                                 productDTO.preparingDay = Convert.ToInt32(reader.ReadString()); //Hazırlık Süresi
                                 break;
                             case "UrunTipi":
-                                string urunTipi = Convert.ToString(reader.ReadString());
+                                string urunTipi = reader.ReadString();
                                 productDTO.subtitle = urunTipi.Trim(); // alt başlık
                                 if (!String.IsNullOrEmpty(urunTipi))
                                     productDTO.category.Add(new api.item.dto.Category() { name = urunTipi.Trim(), fullName = urunTipi.Trim() }); // kategori
@@ -240,7 +239,7 @@ namespace service.netsis.britevan
                             case "Desi":
                                 break;
                             case "MARKA":
-                                string marka = Convert.ToString(reader.ReadString());
+                                string marka = reader.ReadString();
                                 if (!String.IsNullOrEmpty(marka))
                                 {
                                     productDTO.productAttribute.Add(new api.item.dto.ProductAttribute()
@@ -251,15 +250,15 @@ namespace service.netsis.britevan
                                 }
                                 break;
                             case "StokKodu":
-                                var StokKodu = Convert.ToString(reader.ReadString());
-                                productDTO.productSellerCode = StokKodu;
-                                stockItem.sellerStockCode = StokKodu;
-                                stockItem.hepsiburadaStokKod.MerchantSku = StokKodu; // model kodu stok kodu
+                                var stokKodu = reader.ReadString();
+                                productDTO.productSellerCode = stokKodu;
+                                stockItem.sellerStockCode = stokKodu;
+                                stockItem.hepsiburadaStokKod.MerchantSku = stokKodu; // model kodu stok kodu
 
                                 break;
                             case "MuhasebeStokKodu":
-                                var MuhasebeStokKodu = Convert.ToString(reader.ReadString());
-                                stockItem.erpStokKod.ErpKod = MuhasebeStokKodu;
+                                var muhasebeStokKodu = reader.ReadString();
+                                stockItem.erpStokKod.ErpKod = muhasebeStokKodu;
 
                                 if (Service1.stokBakiyeXML_ERP == "ERP")
                                 {
@@ -267,7 +266,7 @@ namespace service.netsis.britevan
 
                                     // A balance that cannot be parsed as an int leaves the quantity at
                                     // 0; one ERP query is made per product.
-                                    int.TryParse(Convert.ToString( _netsisStok.StokBakiye(new NetsisConnection(), MuhasebeStokKodu, Service1.netsisDepo)), out stokBakiye);
+                                    int.TryParse(Convert.ToString( _netsisStok.StokBakiye(new NetsisConnection(), muhasebeStokKodu, Service1.netsisDepo)), out stokBakiye);
                                     stockItem.quantity = stokBakiye;
                                 }
 
@@ -275,52 +274,52 @@ namespace service.netsis.britevan
                             // Image tags are added in feed order and empty ones are skipped, so list
                             // positions need not match the tag numbers.
                             case "ImageName1":
-                                var image1 = Convert.ToString(reader.ReadString());
+                                var image1 = reader.ReadString();
                                 if(!String.IsNullOrEmpty(image1))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image1  }); // resim url
                                 break;
                             case "Image2":
-                                var image2 = Convert.ToString(reader.ReadString());
+                                var image2 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image2))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image2 }); // resim url
                                 break;
                             case "Image3":
-                                var image3 = Convert.ToString(reader.ReadString());
+                                var image3 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image3))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image3 }); // resim url
                                 break;
                             case "Image4":
-                                var image4 = Convert.ToString(reader.ReadString());
+                                var image4 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image4))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image4 }); // resim url
                                 break;
                             case "Image5":
-                                var image5 = Convert.ToString(reader.ReadString());
+                                var image5 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image5))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image5 }); // resim url
                                 break;
                             case "Image6":
-                                var image6 = Convert.ToString(reader.ReadString());
+                                var image6 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image6))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image6 }); // resim url
                                 break;
                             case "Image7":
-                                var image7 = Convert.ToString(reader.ReadString());
+                                var image7 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image7))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image7 }); // resim url
                                 break;
                             case "Image8":
-                                var image8 = Convert.ToString(reader.ReadString());
+                                var image8 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image8))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image8 }); // resim url
                                 break;
                             case "Image9":
-                                var image9 = Convert.ToString(reader.ReadString());
+                                var image9 = reader.ReadString();
                                 if (!String.IsNullOrEmpty(image9))
                                     productDTO.image.Add(new api.item.dto.Image() { url = image9 }); // resim url
                                 break;
                             case "Description":
-                                productDTO.description = Convert.ToString(reader.ReadString()); 
+                                productDTO.description = reader.ReadString(); 
 
                                 break;
                         }

@@ -12,12 +12,11 @@ namespace service.netsis.britevan
         {
             const string sSource = "Service.Netsis.Britevan";
             const string sLog = "Application";
-            string sEvent = hata;
 
             if (!EventLog.SourceExists(sSource))
                 EventLog.CreateEventSource(sSource, sLog);
 
-            EventLog.WriteEntry(sSource, sEvent, err, hataId);
+            EventLog.WriteEntry(sSource, hata, err, hataId);
         }
     }
 }

@@ -122,43 +122,43 @@ namespace service.netsis.britevan
 
         public static void AyarlariOku()
         {
-            var a = ConfigurationManager.AppSettings;
-            Func<string, bool> mantik = ad => string.Equals(a[ad], "true", StringComparison.OrdinalIgnoreCase);
-            Func<string, int, int> sayi = (ad, varsayilan) => { int d; return int.TryParse(a[ad], out d) ? d : varsayilan; };
+            var ayarlar = ConfigurationManager.AppSettings;
+            Func<string, bool> mantik = ad => string.Equals(ayarlar[ad], "true", StringComparison.OrdinalIgnoreCase);
+            Func<string, int, int> sayi = (ad, varsayilan) => { int deger; return int.TryParse(ayarlar[ad], out deger) ? deger : varsayilan; };
 
-            netsisCariKoduOnDegeri = a["netsisCariKoduOnDegeri"];
+            netsisCariKoduOnDegeri = ayarlar["netsisCariKoduOnDegeri"];
             netsisSiparislerFarkliSirketMi = mantik("netsisSiparislerFarkliSirketMi");
-            netsisUrunFiltreGrupKoduKolonu = a["netsisUrunFiltreGrupKoduKolonu"];
-            netsisUrunFiltreGrupKoduDegeri = a["netsisUrunFiltreGrupKoduDegeri"];
+            netsisUrunFiltreGrupKoduKolonu = ayarlar["netsisUrunFiltreGrupKoduKolonu"];
+            netsisUrunFiltreGrupKoduDegeri = ayarlar["netsisUrunFiltreGrupKoduDegeri"];
             netsisStokBakiyeSubeKodu = sayi("netsisStokBakiyeSubeKodu", 0);
-            stokBakiyeXML_ERP = a["stokBakiyeXML_ERP"];
+            stokBakiyeXML_ERP = ayarlar["stokBakiyeXML_ERP"];
             stokBakiyeAcikSiparisHesapla = mantik("stokBakiyeAcikSiparisHesapla");
-            siparisPlasiyerKodu = a["siparisPlasiyerKodu"];
+            siparisPlasiyerKodu = ayarlar["siparisPlasiyerKodu"];
             netsisGenelMuhasebeVarMi = mantik("netsisGenelMuhasebeVarMi");
             netsisGenelMuhasebeTekKodMu = mantik("netsisGenelMuhasebeTekKodMu");
-            netsisGenelMuhasebeKodlari = a["netsisGenelMuhasebeKodlari"];
+            netsisGenelMuhasebeKodlari = ayarlar["netsisGenelMuhasebeKodlari"];
             hizliTahsilat = mantik("hizliTahsilat");
-            hizliTahsilatProjeKodu = a["hizliTahsilatProjeKodu"];
-            hizliTahsilatPlasiyerKodu = a["hizliTahsilatPlasiyerKodu"];
-            hizliTahsilatSozlesmeKodu = a["hizliTahsilatSozlesmeKodu"];
-            hizliTahsilatKasaKodu = a["hizliTahsilatKasaKodu"];
-            efaturaKodu = a["efaturaKodu"];
+            hizliTahsilatProjeKodu = ayarlar["hizliTahsilatProjeKodu"];
+            hizliTahsilatPlasiyerKodu = ayarlar["hizliTahsilatPlasiyerKodu"];
+            hizliTahsilatSozlesmeKodu = ayarlar["hizliTahsilatSozlesmeKodu"];
+            hizliTahsilatKasaKodu = ayarlar["hizliTahsilatKasaKodu"];
+            efaturaKodu = ayarlar["efaturaKodu"];
             cariKoduUzunlugu = sayi("cariKoduUzunlugu", 6);
             netsisSiparisOnaySistemi = mantik("netsisSiparisOnaySistemi");
             netsisSiparisNosuNetsisSiradakinoyagoreGitsin = mantik("netsisSiparisNosuNetsisSiradakinoyagoreGitsin");
-            netsisProgram = a["netsisProgram"];
+            netsisProgram = ayarlar["netsisProgram"];
             netsisDepo = sayi("netsisDepo", 0);
             cariKontrol = sayi("cariKontrol", 0);
 
-            netsisSirket = a["netsisSirket"];
-            netsisSiparisSirket = a["netsisSiparisSirket"];
-            netsisKullaniciAdi = a["netsisKullaniciAdi"];
-            netsisSifre = a["netsisSifre"];
+            netsisSirket = ayarlar["netsisSirket"];
+            netsisSiparisSirket = ayarlar["netsisSiparisSirket"];
+            netsisKullaniciAdi = ayarlar["netsisKullaniciAdi"];
+            netsisSifre = ayarlar["netsisSifre"];
             netsisSubeKodu = sayi("netsisSubeKodu", 0);
-            apiAdres = a["apiAdres"] ?? "http://127.0.0.1:5080/";
+            apiAdres = ayarlar["apiAdres"] ?? "http://127.0.0.1:5080/";
             if (!apiAdres.EndsWith("/"))
                 apiAdres += "/";
-            apiFirmaKey = a["apiFirmaKey"];
+            apiFirmaKey = ayarlar["apiFirmaKey"];
             apiZamanAsimi = sayi("apiZamanAsimi", 30000);
             senkronSaniye = sayi("senkronSaniye", 60);
         }

@@ -196,34 +196,34 @@ namespace service.netsis.britevan
 
                         fatUst.ODEMETARIHI = Convert.ToDateTime(faturaDto.VadeTarihi);
 
-                        foreach (var aktarilacakKalemler in faturaDto.FaturaKalemList)
+                        foreach (var aktarilacakKalem in faturaDto.FaturaKalemList)
                         {
-                            fatKalem = fatura.kalemYeni(aktarilacakKalemler.StokKodu);
-                            fatKalem.DEPO_KODU = aktarilacakKalemler.DepoKodu;
-                            fatKalem.STra_GCMIK = aktarilacakKalemler.Miktar;
-                            fatKalem.STra_NF = aktarilacakKalemler.NetFiyat;
-                            fatKalem.STra_BF = aktarilacakKalemler.BrutFiyat;
-                            fatKalem.STra_SatIsk = aktarilacakKalemler.SatirIskonto1Oran;
-                            fatKalem.STra_SatIsk2 = aktarilacakKalemler.SatirIskonto2Oran;
-                            fatKalem.STra_SatIsk3 = aktarilacakKalemler.SatirIskonto3Oran;
-                            fatKalem.STra_SatIsk4 = aktarilacakKalemler.SatirIskonto4Oran;
-                            fatKalem.STra_SatIsk5 = aktarilacakKalemler.SatirIskonto5Oran;
-                            fatKalem.STra_SatIsk6 = aktarilacakKalemler.SatirIskonto6Oran;
-                            fatKalem.STra_DOVTIP = aktarilacakKalemler.DovizTipi;
-                            fatKalem.STra_DOVFIAT = aktarilacakKalemler.DovizFiyati;
+                            fatKalem = fatura.kalemYeni(aktarilacakKalem.StokKodu);
+                            fatKalem.DEPO_KODU = aktarilacakKalem.DepoKodu;
+                            fatKalem.STra_GCMIK = aktarilacakKalem.Miktar;
+                            fatKalem.STra_NF = aktarilacakKalem.NetFiyat;
+                            fatKalem.STra_BF = aktarilacakKalem.BrutFiyat;
+                            fatKalem.STra_SatIsk = aktarilacakKalem.SatirIskonto1Oran;
+                            fatKalem.STra_SatIsk2 = aktarilacakKalem.SatirIskonto2Oran;
+                            fatKalem.STra_SatIsk3 = aktarilacakKalem.SatirIskonto3Oran;
+                            fatKalem.STra_SatIsk4 = aktarilacakKalem.SatirIskonto4Oran;
+                            fatKalem.STra_SatIsk5 = aktarilacakKalem.SatirIskonto5Oran;
+                            fatKalem.STra_SatIsk6 = aktarilacakKalem.SatirIskonto6Oran;
+                            fatKalem.STra_DOVTIP = aktarilacakKalem.DovizTipi;
+                            fatKalem.STra_DOVFIAT = aktarilacakKalem.DovizFiyati;
 
-                            if (!string.IsNullOrEmpty(aktarilacakKalemler.YapilandirmaKodu))
-                                fatKalem.YapKod = aktarilacakKalemler.YapilandirmaKodu;
+                            if (!string.IsNullOrEmpty(aktarilacakKalem.YapilandirmaKodu))
+                                fatKalem.YapKod = aktarilacakKalem.YapilandirmaKodu;
 
                             // This check queries the stock item once per line. For mixed-package
                             // items the quantity moves to the second quantity field and the first
                             // is set to zero before KarmaKoliIsle runs, so this assignment order
                             // must be kept.
-                            bool karmaKoli = netsisStok.KarmaKoliMi(netsisConnection, aktarilacakKalemler.StokKodu);
+                            bool karmaKoli = netsisStok.KarmaKoliMi(netsisConnection, aktarilacakKalem.StokKodu);
 
                             if (karmaKoli)
                             {
-                                fatKalem.STra_GCMIK2 = aktarilacakKalemler.Miktar;
+                                fatKalem.STra_GCMIK2 = aktarilacakKalem.Miktar;
                                 fatKalem.STra_GCMIK = 0;
                                 fatKalem.KarmaKoliIsle();
                             }
@@ -439,26 +439,26 @@ namespace service.netsis.britevan
                         fatUst.ODEMETARIHI = Convert.ToDateTime(faturaDto.VadeTarihi);
                         
 
-                        foreach (var aktarilacakKalemler in faturaDto.FaturaKalemList)
+                        foreach (var aktarilacakKalem in faturaDto.FaturaKalemList)
                         {
-                            fatKalem = fatura.kalemYeni(aktarilacakKalemler.StokKodu);
-                            fatKalem.DEPO_KODU = aktarilacakKalemler.DepoKodu;
-                            fatKalem.STra_GCMIK = aktarilacakKalemler.Miktar;
-                            fatKalem.STra_NF = aktarilacakKalemler.NetFiyat;
-                            fatKalem.STra_BF = aktarilacakKalemler.BrutFiyat;
-                            fatKalem.STra_SatIsk = aktarilacakKalemler.SatirIskonto1Oran;
-                            fatKalem.STra_SatIsk2 = aktarilacakKalemler.SatirIskonto2Oran;
-                            fatKalem.STra_SatIsk3 = aktarilacakKalemler.SatirIskonto3Oran;
-                            fatKalem.STra_SatIsk4 = aktarilacakKalemler.SatirIskonto4Oran;
-                            fatKalem.STra_SatIsk5 = aktarilacakKalemler.SatirIskonto5Oran;
-                            fatKalem.STra_SatIsk6 = aktarilacakKalemler.SatirIskonto6Oran;
-                            fatKalem.STra_DOVTIP = aktarilacakKalemler.DovizTipi;
-                            fatKalem.STra_DOVFIAT = aktarilacakKalemler.DovizFiyati;
+                            fatKalem = fatura.kalemYeni(aktarilacakKalem.StokKodu);
+                            fatKalem.DEPO_KODU = aktarilacakKalem.DepoKodu;
+                            fatKalem.STra_GCMIK = aktarilacakKalem.Miktar;
+                            fatKalem.STra_NF = aktarilacakKalem.NetFiyat;
+                            fatKalem.STra_BF = aktarilacakKalem.BrutFiyat;
+                            fatKalem.STra_SatIsk = aktarilacakKalem.SatirIskonto1Oran;
+                            fatKalem.STra_SatIsk2 = aktarilacakKalem.SatirIskonto2Oran;
+                            fatKalem.STra_SatIsk3 = aktarilacakKalem.SatirIskonto3Oran;
+                            fatKalem.STra_SatIsk4 = aktarilacakKalem.SatirIskonto4Oran;
+                            fatKalem.STra_SatIsk5 = aktarilacakKalem.SatirIskonto5Oran;
+                            fatKalem.STra_SatIsk6 = aktarilacakKalem.SatirIskonto6Oran;
+                            fatKalem.STra_DOVTIP = aktarilacakKalem.DovizTipi;
+                            fatKalem.STra_DOVFIAT = aktarilacakKalem.DovizFiyati;
                             // Unlike orders, purchase lines take their VAT rate from the DTO.
-                            fatKalem.STra_KDV = aktarilacakKalemler.SatirKdv;
+                            fatKalem.STra_KDV = aktarilacakKalem.SatirKdv;
 
-                            if (!string.IsNullOrEmpty(aktarilacakKalemler.YapilandirmaKodu))
-                                fatKalem.YapKod = aktarilacakKalemler.YapilandirmaKodu;
+                            if (!string.IsNullOrEmpty(aktarilacakKalem.YapilandirmaKodu))
+                                fatKalem.YapKod = aktarilacakKalem.YapilandirmaKodu;
                         }
 
                         fatura.HesaplamalariYap();

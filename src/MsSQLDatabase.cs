@@ -171,7 +171,7 @@ public class MsSQLDatabase
         {
             // Merges both tables into one parameter set; a key in both keeps the param value, so
             // it binds to the SET and the WHERE alike.
-            var tempData = UpdateWith(data, param);
+            var parametreler = UpdateWith(data, param);
             var guncellemeSql = string.Format("update {0} set {1} where {2};", tableName, sorgu, whereSql);
             using (SqlConnection cnn = new SqlConnection(dbConnection))
             {
@@ -180,7 +180,7 @@ public class MsSQLDatabase
                 command.CommandTimeout = 0;
                 command.Connection = cnn;
                 command.CommandText = guncellemeSql;
-                ParametreEkle(command, tempData);
+                ParametreEkle(command, parametreler);
                 cnn.Open();
                 sonuc = command.ExecuteNonQuery();
                 cnn.Close();
@@ -255,11 +255,11 @@ public class MsSQLDatabase
                     }
                 }
 
-                var tempData = UpdateWith(update.Data, update.Param);
+                var parametreler = UpdateWith(update.Data, update.Param);
                 var updateSql = string.Format("update {0} set {1} where {2};", update.TableName, sorgu, whereSql);
 
                 command.CommandText = updateSql;
-                ParametreEkle(command, tempData);
+                ParametreEkle(command, parametreler);
                 // Each statement overwrites sonuc instead of adding to it.
                 sonuc = command.ExecuteNonQuery();
                 ParametreTemizle(command);
@@ -651,12 +651,12 @@ public class MsSQLDatabase
     /// </summary>
     private void ParametreEkle(SqlCommand cmd, Hashtable parameters)
     {
-        foreach (DictionaryEntry DE in parameters)
+        foreach (DictionaryEntry parametre in parameters)
         {
-            if (string.IsNullOrEmpty(Convert.ToString(DE.Value)))
-                cmd.Parameters.AddWithValue(DE.Key.ToString(), DBNull.Value);
+            if (string.IsNullOrEmpty(Convert.ToString(parametre.Value)))
+                cmd.Parameters.AddWithValue(parametre.Key.ToString(), DBNull.Value);
             else
-                cmd.Parameters.AddWithValue(DE.Key.ToString(), DE.Value);
+                cmd.Parameters.AddWithValue(parametre.Key.ToString(), parametre.Value);
         }
     }
     private void ParametreTemizle(SqlCommand cmd)
